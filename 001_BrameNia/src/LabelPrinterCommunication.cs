@@ -370,10 +370,6 @@ namespace BrameNia {
                 int secondByte = com.ReadByte();
                 int totalLength = firstByte * 256 + secondByte;
                 System.IO.MemoryStream ms = new System.IO.MemoryStream();
-                // The length bytes are kept at the front of the returned array, so the result
-                // holds the complete block as the printer sent it.
-                ms.WriteByte((byte)firstByte);
-                ms.WriteByte((byte)secondByte);
                 new BackgroundTransfer(com.BaseStream, ms, totalLength, L._("Downloading font '{0}'", fontName));
                 return ms.ToArray();
             }

@@ -80,7 +80,7 @@ namespace BrameNia
             this.listView.Groups.Add(lvgForms);
             this.listView.Groups.Add(lvgFonts);
             this.listView.Groups.Add(lvgGraphs);
-
+            this.listView.Groups.Add(lvgScales);
             this.listView.Groups.Add(lvgOthers);
 
             listView.ShowGroups = true;

@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using System.Drawing;
 using System.ComponentModel;
 
-using BrameNia.Comm;
 using BrameNia.Utils;
 using BrameNia.Utils.GUI;
 

@@ -485,7 +485,7 @@ namespace BrameNia.GUI {
                 return true;
             } else {
                 var ido = Clipboard.GetDataObject();
-                var ficfc = ido.GetData(typeof(Utils.FormItemForClipboardObject)) as Utils.FormItemForClipboardObject;
+                var ficfc = ido?.GetData(typeof(Utils.FormItemForClipboardObject)) as Utils.FormItemForClipboardObject;
                 return ficfc != null;
             }
         }

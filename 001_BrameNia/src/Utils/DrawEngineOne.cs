@@ -42,7 +42,6 @@ namespace BrameNia.Utils
 
             int full_height = rarr.Length / BYTES_PER_ROW;
             Bitmap rarrImg = new Bitmap(full_width, full_height);
-            Graphics.FromImage(rarrImg).Clear(Color.Transparent);
 
             int rarrI = 0;
             for (int yy = 0; yy < full_height; yy++)

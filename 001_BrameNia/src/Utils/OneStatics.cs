@@ -6,7 +6,7 @@ using System.Security.Cryptography;
 
 namespace BrameNia.Utils
 {
-    public class OneStatics
+    public static class OneStatics
     {
 
         #region Image
@@ -165,7 +165,7 @@ namespace BrameNia.Utils
         }
         #endregion
         #region Controls
-        public static void CenterLabel(Label lab)
+        public static void CenterLabel(this Label lab)
         {
             Control parent = lab.Parent;
             // Only the horizontal position is set, using the parent's outer width.
