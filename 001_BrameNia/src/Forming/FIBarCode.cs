@@ -224,12 +224,11 @@ namespace BrameNia.Forming
             // must come before SyncDrawArea, because the area uses the rotated width and height.
             if (recreate)
             {
+                recreate = false;
                 barCodeImage = GenerateBarCodeImage(form);
 
                 OneStatics.RotateImage(RotateDegrees, barCodeImage);
                 SyncDrawArea();
-
-                recreate = false;
             }
             // When the image could not be generated, the preview shows an orange block of
             // FailedBCImgWidth by Height.

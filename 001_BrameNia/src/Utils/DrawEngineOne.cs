@@ -85,7 +85,7 @@ namespace BrameNia.Utils
             max_x++;
             max_y++;
 
-            Bitmap img = new Bitmap(max_x - min_x, max_y - min_y);
+            Bitmap img = new Bitmap(max_x - min_x + 1, max_y - min_y + 1);
             Graphics g = Graphics.FromImage(img);
             g.DrawImage(rarrImg, 0, 0, new Rectangle(min_x, min_y, img.Width, img.Height), GraphicsUnit.Pixel);
             g.Flush();
