@@ -338,9 +338,11 @@ namespace BrameNia.Fonting
                     BitChar bitc = BitChar.CreateFromLPBytes(cc, bc, w, h);
                     // The font is created lazily with the first glyph, so a file declaring zero
                     // characters returns null, which the callers treat as a load failure.
+                    // The format holds no encoding: Latin-1 decodes each of the 256 codes to its
+                    // own char (ASCII made every code above 127 '?'); users such as a form set theirs.
                     if (ret == null)
                     {
-                        ret = new BitFont(h, Encoding.ASCII);
+                        ret = new BitFont(h, Encoding.GetEncoding(28591));
                     }
                     // Glyphs go straight into the table without the height check in Add; a
                     // duplicate code throws and the catch turns it into null.

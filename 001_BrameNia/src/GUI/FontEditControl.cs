@@ -36,21 +36,14 @@ namespace BrameNia.GUI
          FillGlyphList();
       }
 
-      /// <summary>
-      /// Lists the codes the font holds; codes rather than chars, since several codes can decode
-      /// to the same char (e.g. '?' under ASCII).
-      /// </summary>
       private void FillGlyphList()
       {
          int sel = lbGlyphs.SelectedIndex;
          lbGlyphs.BeginUpdate();
          lbGlyphs.Items.Clear();
-         lbGlyphs.ItemHeight = Math.Min(255, font.Height + 4);
-         for (int cc = 0; cc < 256; cc++)
-         {
-            if (font.Contains((byte)cc))
-               lbGlyphs.Items.Add((byte)cc);
-         }
+         lbGlyphs.ItemHeight = Math.Min(255, Math.Max(font.Height, Font.Height) + 4);
+         foreach (char c in font.GetAvailableChars())
+            lbGlyphs.Items.Add(c);
          lbGlyphs.EndUpdate();
          listTextX = font.GetMaxCharWidth() + 8;
          lbGlyphs.Width = Math.Max(120, listTextX + 70);
@@ -61,22 +54,12 @@ namespace BrameNia.GUI
 
       private BitChar SelectedChar
       {
-         get { return lbGlyphs.SelectedItem == null ? null : font[(byte)lbGlyphs.SelectedItem]; }
+         get { return lbGlyphs.SelectedItem == null ? null : font[(char)lbGlyphs.SelectedItem]; }
       }
 
-      private string CharText(byte cc)
+      private string CharText(char c)
       {
-         string ch;
-         try
-         {
-            char c = font.CharForCode(cc);
-            ch = char.IsControl(c) ? " " : c.ToString();
-         }
-         catch (Exception)
-         {
-            ch = "?";
-         }
-         return cc + " '" + ch + "'";
+         return font.CodeForChar(c) + " '" + (char.IsControl(c) ? ' ' : c) + "'";
       }
 
       private void ShowGlyph()
@@ -87,7 +70,7 @@ namespace BrameNia.GUI
          if (bc != null)
          {
             nudWidth.Value = Math.Max(1, Math.Min(255, bc.Width));
-            info += "   " + L._("Glyph {0}, width {1}", CharText((byte)lbGlyphs.SelectedItem), bc.Width);
+            info += "   " + L._("Glyph {0}, width {1}", CharText((char)lbGlyphs.SelectedItem), bc.Width);
          }
          dbpGlyph.Visible = bc != null;
          labInfo.Text = info;
@@ -126,7 +109,7 @@ namespace BrameNia.GUI
       {
          e.DrawBackground();
          if (e.Index < 0) return;
-         byte cc = (byte)lbGlyphs.Items[e.Index];
+         char cc = (char)lbGlyphs.Items[e.Index];
          font[cc].Draw(e.Bounds.X + 2, e.Bounds.Y + 2, e.Graphics);
          using (Brush b = new SolidBrush(e.ForeColor))
             e.Graphics.DrawString(CharText(cc), e.Font, b, e.Bounds.X + listTextX, e.Bounds.Y + 2);
@@ -172,7 +155,7 @@ namespace BrameNia.GUI
       private void butRemove_Click(object sender, EventArgs e)
       {
          if (lbGlyphs.SelectedItem == null) return;
-         font.Remove((byte)lbGlyphs.SelectedItem);
+         font.Remove((char)lbGlyphs.SelectedItem);
          Changed(true);
       }
 
