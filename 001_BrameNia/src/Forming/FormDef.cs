@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Collections.ObjectModel;
 using System.Drawing;
 using System.Linq;
 using System.Text;
@@ -278,13 +277,13 @@ namespace BrameNia.Forming
       #region Fonts and graphics used
 
       /// <summary>
-      /// The fonts the texts use, each once, without the stock fonts: those are named by their
-      /// number 1 to 9 (FormContext) and live in every printer.
+      /// The fonts the texts use, each once, without the stock fonts: FormContext names those by
+      /// their number, 1 up to nine (LPCaps.SetStockFonts), and the printer holds them already.
       /// </summary>
       public string[] UsedFontNames()
       {
          return Items.OfType<FIText>().Select(t => t.FontName)
-            .Where(n => !(n.Length == 1 && char.IsDigit(n[0]))).Distinct().ToArray();
+            .Where(n => !(n.Length == 1 && n[0] >= '1' && n[0] <= '9')).Distinct().ToArray();
       }
 
       public string[] UsedGraphicNames()
@@ -336,57 +335,6 @@ namespace BrameNia.Forming
             }
          }
          return f;
-      }
-   }
-}
-
-namespace BrameNia.Utils
-{
-   /// <summary>
-   /// A list that tells its handlers about each item added or removed, after the change; a
-   /// handler that sets Cancel has the change taken back.
-   /// </summary>
-   public class EventSendingList<T> : Collection<T>
-   {
-      public delegate void ItemsEventHandler(T item, EventSendingListItemsEvent e);
-
-      public event ItemsEventHandler ItemAdded, ItemRemoved;
-
-      protected override void InsertItem(int index, T item)
-      {
-         base.InsertItem(index, item);
-         if (Send(ItemAdded, item))
-            base.RemoveItem(index);
-      }
-
-      protected override void RemoveItem(int index)
-      {
-         T item = this[index];
-         base.RemoveItem(index);
-         if (Send(ItemRemoved, item))
-            base.InsertItem(index, item);
-      }
-
-      protected override void SetItem(int index, T item)
-      {
-         RemoveItem(index);
-         InsertItem(index, item);
-      }
-
-      protected override void ClearItems()
-      {
-         for (int i = Count - 1; i >= 0; i--)
-            RemoveItem(i);
-      }
-
-      /// <summary>
-      /// Returns whether a handler cancelled.
-      /// </summary>
-      bool Send(ItemsEventHandler h, T item)
-      {
-         EventSendingListItemsEvent e = new EventSendingListItemsEvent();
-         if (h != null) h(item, e);
-         return e.Cancel;
       }
    }
 }

@@ -125,6 +125,8 @@ namespace BrameNia.GUI {
             dragReady = dragBegun = false;
             ZoomPercent = 100;
             this.Invalidate(true);
+            // Mono's Invalidate(true) reaches only the direct children, not the drawing panel.
+            dbpFormDraw.Invalidate();
         }
         private void OnFormModifiedEvent() {
         }
@@ -471,7 +473,9 @@ namespace BrameNia.GUI {
                     ficfc.hasBitFont = true;
                     ficfc.BitFontBytes = font.GetLPBytes();
                 }
-                Clipboard.SetDataObject(ficfc);
+                // Mono's clipboard keeps a plain object under no format, so it goes in a DataObject
+                // under its type's name, as Windows does itself.
+                Clipboard.SetDataObject(new DataObject(typeof(Utils.FormItemForClipboardObject).FullName, ficfc));
                 // The clipboard content changed, so paste availability must be re-queried.
                 FireCapsChange();
             }
@@ -618,7 +622,9 @@ namespace BrameNia.GUI {
                         // An item being drawn is selected before it is added to form.Items, so its
                         // index is -1 and no list row gets selected for it.
                         int index = form.Items.IndexOf(sfi);
-                        if(index != -1) {
+                        // Mono's virtual list clears and reselects on Selected = true, raising
+                        // SelectedIndexChanged each time, so a selected row is left alone.
+                        if(index != -1 && !lvItems.SelectedIndices.Contains(index)) {
                             lvItems.Items[index].Selected = true;
                             lvItems.Invalidate();
                         }
@@ -644,6 +650,7 @@ namespace BrameNia.GUI {
         public void OnFormItemsPropsChange(FormItem fi) {
             NoteChange(L._("{0} item props change", fi.Name));
             dbpFormDraw.Invalidate();
+            lvItems.Invalidate();
         }
         FormItem newFI;
         

@@ -104,81 +104,81 @@ namespace BrameNia.Forming.GUI
          this.SuspendLayout();
          // labType
          labType.AutoSize = true;
-         labType.Location = new Point(3, 3);
+         labType.Location = new Point(3, 6);
          labType.Text = "Type";
          // cbType
          cbType.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
-         cbType.Location = new Point(3, 19);
-         cbType.Size = new Size(140, 21);
+         cbType.Location = new Point(93, 3);
+         cbType.Size = new Size(50, 21);
          cbType.SelectedIndexChanged += new EventHandler(Apply);
          cbType.Leave += new EventHandler(Apply);
          cbType.KeyDown += new KeyEventHandler(Text_KeyDown);
          // labThin
          labThin.AutoSize = true;
-         labThin.Location = new Point(3, 45);
+         labThin.Location = new Point(3, 32);
          labThin.Text = "Thin strip width";
          // nudThin
          nudThin.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
-         nudThin.Location = new Point(3, 61);
+         nudThin.Location = new Point(93, 29);
          nudThin.Minimum = 1;
          nudThin.Maximum = 10;
-         nudThin.Size = new Size(140, 20);
+         nudThin.Size = new Size(50, 20);
          nudThin.ValueChanged += new EventHandler(Apply);
          // labWide
          labWide.AutoSize = true;
-         labWide.Location = new Point(3, 87);
+         labWide.Location = new Point(3, 58);
          labWide.Text = "Wide strip width";
          // nudWide
          nudWide.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
-         nudWide.Location = new Point(3, 103);
+         nudWide.Location = new Point(93, 55);
          nudWide.Minimum = 1;
          nudWide.Maximum = 30;
-         nudWide.Size = new Size(140, 20);
+         nudWide.Size = new Size(50, 20);
          nudWide.ValueChanged += new EventHandler(Apply);
          // labHeight
          labHeight.AutoSize = true;
-         labHeight.Location = new Point(3, 129);
+         labHeight.Location = new Point(3, 84);
          labHeight.Text = "Height";
          // nudHeight
          nudHeight.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
-         nudHeight.Location = new Point(3, 145);
+         nudHeight.Location = new Point(93, 81);
          nudHeight.Minimum = 1;
          nudHeight.Maximum = 9999;
-         nudHeight.Size = new Size(140, 20);
+         nudHeight.Size = new Size(50, 20);
          nudHeight.ValueChanged += new EventHandler(Apply);
          // chDigits
          chDigits.AutoSize = true;
-         chDigits.Location = new Point(3, 172);
+         chDigits.Location = new Point(3, 107);
          chDigits.Text = "Show digits";
          chDigits.CheckedChanged += new EventHandler(Apply);
          // labPos
          labPos.AutoSize = true;
-         labPos.Location = new Point(3, 195);
+         labPos.Location = new Point(3, 134);
          labPos.Text = "Digits position";
          // cbPos
          cbPos.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
          cbPos.DropDownStyle = ComboBoxStyle.DropDownList;
-         cbPos.Location = new Point(3, 211);
-         cbPos.Size = new Size(140, 21);
+         cbPos.Location = new Point(93, 131);
+         cbPos.Size = new Size(50, 21);
          cbPos.SelectedIndexChanged += new EventHandler(Apply);
          // labRot
          labRot.AutoSize = true;
-         labRot.Location = new Point(3, 237);
+         labRot.Location = new Point(3, 160);
          labRot.Text = "Rotation";
          // cbRot
          cbRot.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
          cbRot.DropDownStyle = ComboBoxStyle.DropDownList;
-         cbRot.Location = new Point(3, 253);
-         cbRot.Size = new Size(140, 21);
+         cbRot.Location = new Point(93, 157);
+         cbRot.Size = new Size(50, 21);
          cbRot.SelectedIndexChanged += new EventHandler(Apply);
          // labData
          labData.AutoSize = true;
-         labData.Location = new Point(3, 279);
+         labData.Location = new Point(3, 186);
          labData.Text = "Data";
          // tbData
          tbData.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
-         tbData.Location = new Point(3, 295);
-         tbData.Size = new Size(140, 20);
+         tbData.Location = new Point(40, 183);
+         tbData.Size = new Size(103, 20);
          tbData.Leave += new EventHandler(Apply);
          tbData.KeyDown += new KeyEventHandler(Text_KeyDown);
          // FIBarCodePropsEdit
@@ -187,7 +187,7 @@ namespace BrameNia.Forming.GUI
          this.Controls.AddRange(new Control[] { labType, cbType, labThin, nudThin, labWide, nudWide, labHeight, nudHeight,
             chDigits, labPos, cbPos, labRot, cbRot, labData, tbData });
          this.Name = "FIBarCodePropsEdit";
-         this.Size = new Size(146, 321);
+         this.Size = new Size(146, 206);
          ((System.ComponentModel.ISupportInitialize)nudThin).EndInit();
          ((System.ComponentModel.ISupportInitialize)nudWide).EndInit();
          ((System.ComponentModel.ISupportInitialize)nudHeight).EndInit();
