@@ -32,6 +32,12 @@ namespace BrameNia
       {
          Application.EnableVisualStyles();
          Application.SetCompatibleTextRenderingDefault(false);
+         // Shows an exception no handler caught, as .NET does by default; Mono would end the
+         // program (e.g. on the scale form editor, whose WPF part does not load there).
+         Application.ThreadException += delegate(object sender, System.Threading.ThreadExceptionEventArgs e)
+         {
+            MessageBox.Show(e.Exception.Message, L._("Error"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+         };
          LPSettings.Init();
          L.InitLocalize();
          LPCapsAccess.Init();
