@@ -23,6 +23,7 @@ namespace BrameNia.Tests
       [Fact]
       public void SettingsSaveAndLoadBack()
       {
+         FieldInfo inst = typeof(LPSettings).GetField("_inst", BindingFlags.NonPublic | BindingFlags.Static);
          if (LPSettings.Inst == null) LPSettings.Init();
          LPSettings s = LPSettings.Inst;
          s.COM_Name = "/tmp/brame-test/port";
@@ -34,7 +35,7 @@ namespace BrameNia.Tests
          {
             s.Save();
             // Init loads the file only while no instance exists, as at the program's start.
-            typeof(LPSettings).GetField("_inst", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+            inst.SetValue(null, null);
             LPSettings.Init();
             LPSettings r = LPSettings.Inst;
             Assert.NotSame(s, r);
@@ -44,6 +45,8 @@ namespace BrameNia.Tests
          finally
          {
             File.Delete(Path.Combine(Application.StartupPath, "settings.config"));
+            // Later tests start from the default settings again.
+            inst.SetValue(null, null);
          }
       }
 
