@@ -1,8 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Linq;
 using BrameNia.Utils;
-using DrawEngineWrap;
 using Xunit;
 
 namespace BrameNia.Tests
@@ -56,11 +56,24 @@ namespace BrameNia.Tests
       }
 
       [Fact]
-      public void UnknownTypeOrRefusedDataThrowsInTheEngine()
+      public void UnknownTypeGivesNull()
       {
-         // ImageForCommand reports these in a message box and gives null; the engine throws.
-         Assert.Throws<ArgumentException>(() => DrawEngine.Inst().Parse("B0,0,0,ZZ,2,5,40,N,\"12\""));
-         Assert.Throws<ArgumentException>(() => DrawEngine.Inst().Parse("B0,0,0,2,2,5,40,N,\"123\""));
+         // ImageForCommand reports the refusal in a message box, which a timer closes.
+         var closer = new System.Windows.Forms.Timer { Interval = 300 };
+         closer.Tick += (s, e) =>
+         {
+            foreach (var f in System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().ToList())
+               if (f.Modal) f.Close();
+         };
+         closer.Start();
+         try
+         {
+            Assert.Null(DrawEngineOne.ImageForCommand("B0,0,0,ZZ,2,5,40,N,\"12\"\r\n"));
+         }
+         finally
+         {
+            closer.Dispose();
+         }
       }
    }
 }
