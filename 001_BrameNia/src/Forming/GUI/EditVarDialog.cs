@@ -109,6 +109,8 @@ namespace BrameNia.Forming.GUI
          // tbFill
          tbFill.Location = new Point(110, 91);
          tbFill.MaxLength = 1;
+         // The one character is selected on entry, so typing replaces it.
+         tbFill.Enter += delegate { tbFill.SelectAll(); };
          tbFill.Size = new Size(30, 20);
          // labValue
          labValue.AutoSize = true;
