@@ -1,6 +1,8 @@
 using System;
+using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Text;
 using BrameNia.Fonting;
 using Xunit;
@@ -41,6 +43,21 @@ namespace BrameNia.Tests
          Assert.True(back[(byte)65][7, 3] && back[(byte)200][3, 3] && !back[(byte)200][7, 3]);
          // The file holds no encoding; each code still decodes to a char of its own.
          Assert.Equal(new byte[] { 65, 200 }, back.GetAvailableChars().Select(back.CodeForChar));
+      }
+
+      [Fact]
+      public void NewFontFromSystemFontSavesAndLoadsBackWithAllGlyphs()
+      {
+         // FontCreate.New asks for the font and encoding in dialogs, then builds through FromFont.
+         FontCreate fc = new FontCreate();
+         BindingFlags nonPublic = BindingFlags.NonPublic | BindingFlags.Instance;
+         typeof(FontCreate).GetField("enc", nonPublic).SetValue(fc, Encoding.GetEncoding(1250));
+         BitFont f = (BitFont)typeof(FontCreate).GetMethod("FromFont", nonPublic).Invoke(fc, new object[] { new Font("DejaVu Sans", 12) });
+         string path = Temp("new.lpfb");
+         f.SaveUnsafe(path);
+         BitFont back = BitFont.LoadByExtentionUnsafe(path);
+         Assert.Equal(f.CharCount, back.CharCount);
+         Assert.Equal(f.GetLPBytes(), back.GetLPBytes());
       }
 
       [Fact]

@@ -193,6 +193,21 @@ namespace BrameNia.Tests
       }
 
       [Fact]
+      public void ResaveWritesTheFileAndClearsTheModifiedMark()
+      {
+         string path = Path.Combine(Path.GetTempPath(), "BrameNiaResave.fwc");
+         File.WriteAllText(path, "");
+         FormDef f = Parse("X10,10,3,50,40");
+         var ed = new FormEditControl(f, FormContext.ContextWithStockFontsFrom(Caps()), path);
+         ed.SelectedItem = f.Items[0];
+         ed.CutSelectedItem();
+         Assert.True(ed.CanResave);
+         Assert.True(ed.Resave());
+         Assert.False(ed.IsModified);
+         Assert.Empty(((FormSavePack)QuickSerializer.LoadUnsafe(path, typeof(FormSavePack))).Form.Items);
+      }
+
+      [Fact]
       public void EditedCounterJoinsTheFormInTheNextSlot()
       {
          FormDef f = Parse("C0,5,N,1,\"A\"");

@@ -75,6 +75,21 @@ namespace BrameNia.Tests
       }
 
       [Fact]
+      public void ColumnsDialogLeavesOutCountColumnsTheFileHasNot()
+      {
+         string[] names = { "Name", "Count", "#Sets#", "#Same#" };
+         System.Data.DataTable t = new System.Data.DataTable();
+         t.Columns.Add(); t.Columns.Add();
+         t.Rows.Add("Ann", "7");
+         var three = new BrameNia.GUI.DataTableColumnsSelectDialog(names, t).GetResultTable();
+         Assert.Equal(new[] { "Name", "Count" }, three.Columns.Cast<System.Data.DataColumn>().Select(c => c.ColumnName));
+         t.Columns.Add(); t.Columns.Add();
+         var five = new BrameNia.GUI.DataTableColumnsSelectDialog(names, t).GetResultTable();
+         Assert.Equal(names, five.Columns.Cast<System.Data.DataColumn>().Select(c => c.ColumnName));
+         Assert.Equal(new object[] { "Ann", "7" }, three.Rows[0].ItemArray);
+      }
+
+      [Fact]
       public void StringTableLoaderReadsTabbedRowsAndRefusesRaggedOnes()
       {
          string fn = Path.GetTempFileName();

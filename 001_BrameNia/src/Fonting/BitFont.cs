@@ -274,8 +274,7 @@ namespace BrameNia.Fonting
         private void SaveLpfbUnsafe(Stream s)
         {
             // Device format header: char count, one reserved zero byte, then font height, each a
-            // single byte. The count is cast to byte, so a font with 256 characters writes a count
-            // of 0.
+            // single byte, so a font holds at most 255 characters.
             s.WriteByte((byte)this.CharCount);
             s.WriteByte((byte)0);	// Additonal space (for possible future use) currently fills unused slot
             s.WriteByte((byte)this.Height);

@@ -9,7 +9,7 @@ using BrameNia.GUI;
 namespace BrameNia.Fonting
 {
    /// <summary>
-   /// Builds a 256-character bitmap font by rendering a system font onto a bitmap and tracing the
+   /// Builds a 255-character bitmap font by rendering a system font onto a bitmap and tracing the
    /// drawn pixels.
    /// </summary>
    public class FontCreate
@@ -61,9 +61,10 @@ namespace BrameNia.Fonting
 
          BitFont ret = new BitFont((byte)refRect.Height, enc);
 
-         // One character for each byte value 0-255, taken through the chosen encoding, so the font
-         // covers the whole single-byte code page.
-         for (int i = 0; i < 256; i++)
+         // One character for each byte value 1-255, taken through the chosen encoding, so the font
+         // covers the single-byte code page; code 0 draws nothing and is left out, as the glyph
+         // count is written in one byte.
+         for (int i = 1; i < 256; i++)
          {
             //draw a white square overwriting the last character
             char ch = enc.GetChars(new byte[] { Convert.ToByte(i) })[0];

@@ -153,6 +153,7 @@ namespace BrameNia.Forming {
             // The image is rebuilt only after a property or variable change. Moving the item just
             // shifts the rectangle.
             if (recreate) {
+                recreate = false;
                 BitFont bf=null;
                 try{
                     // A missing or failing font leaves no image, and Draw shows an orange
@@ -162,7 +163,6 @@ namespace BrameNia.Forming {
                 if(bf!=null)RecreateTextImage(form, bf);
                 else textImg=null;
                 SyncDrawArea();
-                recreate = false;
             }
             if (textImg == null) {
                 g.FillRectangle(Brushes.Orange, DrawRect);

@@ -6,8 +6,8 @@ using BrameNia.Utils;
 namespace BrameNia.GUI
 {
    /// <summary>
-   /// For each needed name the user picks a column of the table; GetResultTable builds a table
-   /// with one column per needed name, in that order, holding the picked column's values.
+   /// For each needed name the user picks a column of the table or none; GetResultTable builds a
+   /// table with one column per name that has a column, in that order, holding its values.
    /// </summary>
    public class DataTableColumnsSelectDialog : Form
    {
@@ -47,9 +47,10 @@ namespace BrameNia.GUI
             ComboBox cb = new ComboBox();
             cb.DropDownStyle = ComboBoxStyle.DropDownList;
             cb.Dock = DockStyle.Fill;
+            // Entry 0 leaves the name out; by default the names take the columns in order.
+            cb.Items.Add(L._("None"));
             cb.Items.AddRange(columnTexts);
-            if (columnTexts.Length > 0)
-               cb.SelectedIndex = Math.Min(i, columnTexts.Length - 1);
+            cb.SelectedIndex = i < columnTexts.Length ? i + 1 : 0;
             combos[i] = cb;
             tlpColumns.Controls.Add(lab, 0, i);
             tlpColumns.Controls.Add(cb, 1, i);
@@ -61,12 +62,14 @@ namespace BrameNia.GUI
       {
          DataTable result = new DataTable();
          for (int i = 0; i < names.Length; i++)
-            result.Columns.Add(names[i], table.Columns[combos[i].SelectedIndex].DataType);
+            if (combos[i].SelectedIndex > 0)
+               result.Columns.Add(names[i], table.Columns[combos[i].SelectedIndex - 1].DataType);
          foreach (DataRow row in table.Rows)
          {
             DataRow r = result.NewRow();
             for (int i = 0; i < names.Length; i++)
-               r[i] = row[combos[i].SelectedIndex];
+               if (combos[i].SelectedIndex > 0)
+                  r[names[i]] = row[combos[i].SelectedIndex - 1];
             result.Rows.Add(r);
          }
          return result;

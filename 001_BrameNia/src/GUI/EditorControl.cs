@@ -234,7 +234,10 @@ namespace BrameNia.GUI
 			// has no path to write to.
 			if (saveFile == null)
 				throw new Exception();
-			return Save(saveFile);
+			bool saved = Save(saveFile);
+			if (saved)
+				SetModified(false);
+			return saved;
 		}
 
 		/// <summary>

@@ -42,8 +42,10 @@ namespace BrameNia.GUI
          lbGlyphs.BeginUpdate();
          lbGlyphs.Items.Clear();
          lbGlyphs.ItemHeight = Math.Min(255, Math.Max(font.Height, Font.Height) + 4);
-         foreach (char c in font.GetAvailableChars())
-            lbGlyphs.Items.Add(c);
+         // The list keeps the codes: a code page may decode several codes to the same char.
+         for (int code = 0; code < 256; code++)
+            if (font.Contains((byte)code))
+               lbGlyphs.Items.Add((byte)code);
          lbGlyphs.EndUpdate();
          listTextX = font.GetMaxCharWidth() + 8;
          lbGlyphs.Width = Math.Max(120, listTextX + 70);
@@ -54,12 +56,13 @@ namespace BrameNia.GUI
 
       private BitChar SelectedChar
       {
-         get { return lbGlyphs.SelectedItem == null ? null : font[(char)lbGlyphs.SelectedItem]; }
+         get { return lbGlyphs.SelectedItem == null ? null : font[(byte)lbGlyphs.SelectedItem]; }
       }
 
-      private string CharText(char c)
+      private string CharText(byte code)
       {
-         return font.CodeForChar(c) + " '" + (char.IsControl(c) ? ' ' : c) + "'";
+         char c = font.CharForCode(code);
+         return code + " '" + (char.IsControl(c) ? ' ' : c) + "'";
       }
 
       private void ShowGlyph()
@@ -70,7 +73,7 @@ namespace BrameNia.GUI
          if (bc != null)
          {
             nudWidth.Value = Math.Max(1, Math.Min(255, bc.Width));
-            info += "   " + L._("Glyph {0}, width {1}", CharText((char)lbGlyphs.SelectedItem), bc.Width);
+            info += "   " + L._("Glyph {0}, width {1}", CharText((byte)lbGlyphs.SelectedItem), bc.Width);
          }
          dbpGlyph.Visible = bc != null;
          labInfo.Text = info;
@@ -109,7 +112,7 @@ namespace BrameNia.GUI
       {
          e.DrawBackground();
          if (e.Index < 0) return;
-         char cc = (char)lbGlyphs.Items[e.Index];
+         byte cc = (byte)lbGlyphs.Items[e.Index];
          font[cc].Draw(e.Bounds.X + 2, e.Bounds.Y + 2, e.Graphics);
          using (Brush b = new SolidBrush(e.ForeColor))
             e.Graphics.DrawString(CharText(cc), e.Font, b, e.Bounds.X + listTextX, e.Bounds.Y + 2);
@@ -155,7 +158,7 @@ namespace BrameNia.GUI
       private void butRemove_Click(object sender, EventArgs e)
       {
          if (lbGlyphs.SelectedItem == null) return;
-         font.Remove((char)lbGlyphs.SelectedItem);
+         font.Remove((byte)lbGlyphs.SelectedItem);
          Changed(true);
       }
 
@@ -204,7 +207,6 @@ namespace BrameNia.GUI
             MessageBox.Show(ex.Message, L._("Save failed"), MessageBoxButtons.OK, MessageBoxIcon.Hand);
             return false;
          }
-         SetModified(false);
          return true;
       }
 

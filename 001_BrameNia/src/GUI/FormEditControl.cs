@@ -125,8 +125,10 @@ namespace BrameNia.GUI {
             dragReady = dragBegun = false;
             ZoomPercent = 100;
             this.Invalidate(true);
-            // Mono's Invalidate(true) reaches only the direct children, not the drawing panel.
+            // Mono's Invalidate(true) reaches only the direct children, not the drawing panel
+            // or the items list.
             dbpFormDraw.Invalidate();
+            lvItems.Invalidate();
         }
         private void OnFormModifiedEvent() {
         }

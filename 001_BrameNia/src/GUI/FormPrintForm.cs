@@ -47,6 +47,9 @@ namespace BrameNia.GUI
             this.context = context;
 
             Shown += new EventHandler(FormPrintForm_Shown);
+            // Mono raises no RowHeaderMouseClick; a MouseClick on a row header stands in for it.
+            if (Type.GetType("Mono.Runtime") != null)
+                dgvTableData.MouseClick += (s, e) => { if (dgvTableData.HitTest(e.X, e.Y).Type == DataGridViewHitTestType.RowHeader) dgvTableData_RowHeaderMouseClick(s, null); };
         }
 
         #endregion
@@ -175,7 +178,7 @@ namespace BrameNia.GUI
                 {
                     v.Value = e.Value.ToString();
                 }
-                catch (System.FormatException fe)
+                catch (System.ArgumentException fe)
                 {
                     MessageBox.Show(fe.Message, L._("Invalid value for Value"), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                     // After a rejected value the variable is reset to "0".
@@ -242,7 +245,9 @@ namespace BrameNia.GUI
                 if (dtd.ShowDialog() == DialogResult.OK)
                 {
                     // Clearing first keeps the hand-built prompt and count columns from staying
-                    // next to the columns generated from the new data source.
+                    // next to the columns generated from the new data source. Mono loses a row of
+                    // the new source while the current cell is on the new row, so it is let go.
+                    dgvTableData.CurrentCell = null;
                     dgvTableData.Columns.Clear();
                     dgvTableData.DataSource = dtd.GetResultTable();
 
@@ -300,9 +305,9 @@ namespace BrameNia.GUI
                     }
                 }
 
-                // With the count columns hidden, NumSets and NumSame keep the values PrintRequest
-                // starts with.
-                if (dgSetsColumn.Visible && dgSameColumn.Visible)
+                // With the count columns hidden or left out of a loaded file, NumSets and NumSame
+                // keep the values PrintRequest starts with.
+                if (dgvTableData.Columns.Contains(dgSetsColumn) && dgSetsColumn.Visible && dgSameColumn.Visible)
                 {
                     prReq.NumSets = CountCellValue(row.Cells[dgSetsColumn.Name].Value);
                     prReq.NumSame = CountCellValue(row.Cells[dgSameColumn.Name].Value);

@@ -49,10 +49,7 @@ namespace BrameNia.GUI
             MessageBox.Show(L._("Failed to convert the image to PCX"), L._("Save failed"), MessageBoxButtons.OK, MessageBoxIcon.Hand);
             return false;
          }
-         if (!Shell.SaveDataInFile(fileName, data))
-            return false;
-         SetModified(false);
-         return true;
+         return Shell.SaveDataInFile(fileName, data);
       }
 
       public override bool SaveToFile()

@@ -37,9 +37,9 @@ namespace BrameNia.GUI
          this.menuStrip = new MenuStrip();
          this.toolStrip = new ToolStrip();
          this.fileMenu = new ToolStripMenuItem("&File");
-         this.miNew = new ToolStripMenuItem("&New", Res.@new16, New_Click, Keys.Control | Keys.N);
-         this.miOpen = new ToolStripMenuItem("&Open...", Res.open16, Open_Click, Keys.Control | Keys.O);
-         this.miSave = new ToolStripMenuItem("&Save", Res.save16, Save_Click, Keys.Control | Keys.S);
+         this.miNew = new ToolStripMenuItem("&New", Res.@new16, New_Click) { ShortcutKeys = Keys.Control | Keys.N };
+         this.miOpen = new ToolStripMenuItem("&Open...", Res.open16, Open_Click) { ShortcutKeys = Keys.Control | Keys.O };
+         this.miSave = new ToolStripMenuItem("&Save", Res.save16, Save_Click) { ShortcutKeys = Keys.Control | Keys.S };
          this.miSaveAs = new ToolStripMenuItem("Save &as...", Res.saveas16, SaveAs_Click);
          this.miSaveOnPrinter = new ToolStripMenuItem("Save on &printer...", Res.upload16, SaveOnPrinter_Click);
          this.miClose = new ToolStripMenuItem("&Close", Res.close, Close_Click);

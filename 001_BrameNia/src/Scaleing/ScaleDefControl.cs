@@ -305,7 +305,7 @@ namespace BrameNia.Scaleing
 
       if (Shell.SaveDataInFile(fileName, scDef.GetBytes()))
       {
-        SetModified(false); return true;
+        return true;
       }
 
       return false;

@@ -38,9 +38,12 @@ namespace BrameNia.Forming.GUI
 
       private void butOK_Click(object sender, EventArgs e)
       {
-         // The value is checked against the new max length first; a refused value changes nothing.
+         // The value is checked against the new max length and named by the new prompt; a refused
+         // value changes nothing.
          int oldMaxLen = var.MaxLen;
+         string oldPrompt = var.Prompt;
          var.MaxLen = (int)nudMaxLen.Value;
+         var.Prompt = tbPrompt.Text;
          try
          {
             var.Value = tbValue.Text;
@@ -48,11 +51,11 @@ namespace BrameNia.Forming.GUI
          catch (ArgumentException ex)
          {
             var.MaxLen = oldMaxLen;
+            var.Prompt = oldPrompt;
             MessageBox.Show(ex.Message, L._("Value not valid"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
             tbValue.Focus();
             return;
          }
-         var.Prompt = tbPrompt.Text;
          var.Justify = JustifyCodes[cbJustify.SelectedIndex];
          var.FillChar = tbFill.Text.Length > 0 ? tbFill.Text[0] : ' ';
          if (var is FVCnt) ((FVCnt)var).Step = (int)nudStep.Value;
