@@ -281,7 +281,7 @@ namespace BrameNia.GUI
                 {
                     // Every column other than the two count columns is read as a template
                     // variable, matched by its header text.
-                    if (c != dgSetsColumn && c != dgSameColumn)
+                    if (c.Name != SetsColName && c.Name != SameColName)
                     {
                         varPrompt = c.HeaderText;
                         varValue = row.Cells[c.Name].Value.ToString();
