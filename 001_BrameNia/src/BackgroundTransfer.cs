@@ -19,6 +19,7 @@ namespace BrameNia
       Stream inputStream;
       Stream outputStream;
       int nBytesToTransfer;
+      Exception error;
 
       public BackgroundTransfer(Stream input, Stream output, int bytesCount, string infoText)
       {
@@ -39,6 +40,9 @@ namespace BrameNia
          // update a dialog not yet shown.
          bgWorker.RunWorkerAsync();
          tpd.ShowDialog();
+         // A read or write that failed in the worker fails the transfer for the caller too.
+         if (error != null)
+            throw error;
       }
 
       private void DoTransfer(object sender, DoWorkEventArgs e)
@@ -66,10 +70,12 @@ namespace BrameNia
       }
 
       /// <summary>
-      /// Hiding the modal dialog ends the ShowDialog call in the constructor.
+      /// Hiding the modal dialog ends the ShowDialog call in the constructor, which then throws
+      /// the worker's error, if any.
       /// </summary>
       private void TransferComplete(object sender, RunWorkerCompletedEventArgs e)
       {
+         error = e.Error;
          tpd.Hide();
       }
    }

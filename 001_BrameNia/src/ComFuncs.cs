@@ -67,7 +67,7 @@ public class ComFuncs{
 			string line = sp.ReadLine();    // this can throw Timeout
 			// Only CR is trimmed, as ReadLine already drops the NewLine sequence.
 			return line.Trim('\x0d');
-		} catch{
+		} catch (TimeoutException){
 		  return null;    // EOL not found -> Timeout    
 		}   
 	}

@@ -224,8 +224,8 @@ namespace BrameNia
 			{
 				// A model whose name starts with "zeka" becomes the default; if several match, the
 				// last one in file order wins. A definition without a printer attribute has a null
-				// model and throws here.
-				if (cap.PrinterModel.ToLower().StartsWith("zeka"))
+				// model and is not the default.
+				if (cap.PrinterModel != null && cap.PrinterModel.ToLower().StartsWith("zeka"))
 				{
 					defcap = cap;
 				}

@@ -31,8 +31,7 @@ namespace BrameNia {
         /// <param name="sp">Serial port to test</param>
         /// <returns>True if attached printer seems to be LP2844</returns>
         public static bool CheckForPrinter(SerialPort sp) {
-            // The port is closed again only on the success path; if an exception is thrown it is
-            // swallowed and the port may be left open.
+            // The port is closed again on both paths; an exception counts as no printer.
             try {
                 ComFuncs.OpenCom(sp);
                 IList<string> ans=ComFuncs.SendCommandAndReadReply(sp, "TI", true);
@@ -44,7 +43,7 @@ namespace BrameNia {
                     if (parts.Length == 2) return true;
                 }
             }
-            catch {}
+            catch { sp.Close(); }
             return false;
         }
         #endregion

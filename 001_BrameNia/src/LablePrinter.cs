@@ -445,23 +445,22 @@ namespace BrameNia
         public void Print(String formName, ICollection<PrintRequest> printRequests,
                 PrintMode printMode)
         {
-            // BeginCommands is called outside the try, so a failure while setting mode or the
-            // active form does not reach the EndCommands in the finally.
+            // A failure while setting mode or the active form reaches the EndCommands in the
+            // finally too.
             lpc.BeginCommands();
-
-            if (printMode == PrintMode.Label)
-                lpc.SetLabelMode();
-            else
-                lpc.SetPaperMode();
-
-
-            lpc.FormSetActive(formName);
-
-            // Try loop with quite a lot of iterations count (BIG_PRINT_LEFT_WAIT) - then something
-            // is not right! Maybe that the printer is not identified properly. For each iteration
-            // a line is sent to the printer
             try
             {
+                if (printMode == PrintMode.Label)
+                    lpc.SetLabelMode();
+                else
+                    lpc.SetPaperMode();
+
+
+                lpc.FormSetActive(formName);
+
+                // Try loop with quite a lot of iterations count (BIG_PRINT_LEFT_WAIT) - then something
+                // is not right! Maybe that the printer is not identified properly. For each iteration
+                // a line is sent to the printer
                 foreach (var request in printRequests)
                 {
                     // Variables are sent only when the request has some; an empty dictionary skips

@@ -31,9 +31,9 @@ public class MonoPCX{
 		byte[] ImgBytes = new byte[nBytes];
 		Stream fs = null;
 		try{
-			fs = new BufferedStream(new FileStream(fileName, FileMode.Open));
-			// A single Read call may return fewer than nBytes, leaving the rest of the array zero.
-			fs.Read(ImgBytes, 0, nBytes);
+			fs = new BufferedStream(new FileStream(fileName, FileMode.Open, FileAccess.Read));
+			// A single Read call may return fewer than nBytes, so reading goes on to the end.
+			for (int read = 0, n; read < nBytes && (n = fs.Read(ImgBytes, read, nBytes - read)) > 0; read += n) ;
 		} finally {
 			if (fs != null)
 				fs.Close();
@@ -108,10 +108,10 @@ public class MonoPCX{
 		Bitmap img = new Bitmap(width, height);
 		Graphics g = Graphics.FromImage(img);
 		IntPtr hdc = g.GetHdc();
-		// The Graphics object is not disposed after drawing.
 		ciw.Draw(hdc);
 		g.ReleaseHdc(hdc);
 		g.Flush();
+		g.Dispose();
 		return img;
 	}
 
@@ -125,6 +125,8 @@ public class MonoPCX{
 		g.DrawImage(img, srcRect, 0, 0, srcRect.Width, 
 			srcRect.Height, GraphicsUnit.Pixel, ia);
 		g.Flush();
+		g.Dispose();
+		ia.Dispose();
 		return res;
 	}
 }

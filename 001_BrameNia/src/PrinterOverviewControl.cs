@@ -43,8 +43,8 @@ namespace BrameNia
         private void OverviewControl_VisibleChanged(Object sender, EventArgs e)
         {
             // Each time the panel becomes visible, the list is redrawn from LabelPrinter.Inst
-            // without calling UpdateAll.
-            if (this.Visible)
+            // without calling UpdateAll; with no printer it stays empty.
+            if (this.Visible && LabelPrinter.Inst != null)
             {
                 SyncView();
 				labPrModel.Text = LabelPrinter.Inst.LPCaps.PrinterModel;

@@ -123,6 +123,7 @@ namespace BrameNia
          {
             toWriteAt = new BufferedStream(new FileStream(fileName, FileMode.Create));
             toWriteAt.Write(data, 0, data.Length);
+            toWriteAt.Flush();
          }
          catch
          {
@@ -131,8 +132,7 @@ namespace BrameNia
          }
          finally
          {
-            // Closing the BufferedStream flushes the buffered bytes to disk, so the data is only
-            // complete once this has run.
+            // The bytes were flushed in the try, so a failed write is reported there.
             if (toWriteAt != null) toWriteAt.Close();
          }
          return true;
@@ -665,8 +665,8 @@ namespace BrameNia
       }
 
       /// <summary>
-      /// Every image extension ends up here, but the bytes are always decoded by the monochrome PCX
-      /// loader.
+      /// Every image extension ends up here; MonoPCX.Load decodes PCX and BMP through CxImage and
+      /// other formats through .NET, then reduces colour images to one bit per pixel.
       /// </summary>
       public static void GraphicEditFromFile(string fileName)
       {

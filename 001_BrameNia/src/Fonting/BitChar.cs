@@ -24,9 +24,9 @@ namespace BrameNia.Fonting
         private BitChar(byte cc, Bitmap image)
         {
             charCodeID = cc;
-            // The bitmap is cloned here, so Clone yields an independent copy and later pixel edits
-            // on one do not reach the other.
-            this.image = (Bitmap)image.Clone();
+            // The bitmap is taken as given; Clone hands in a copy, so later pixel edits on one do
+            // not reach the other.
+            this.image = image;
         }
         public BitChar Clone()
         {
@@ -54,6 +54,8 @@ namespace BrameNia.Fonting
             // is more than fits, so rows past the new height are cut off by the destination
             // bitmap.
             g.DrawImage(image, 0, 0, new Rectangle(0, top, image.Width, image.Height - bottom), GraphicsUnit.Pixel);
+            g.Dispose();
+            image.Dispose();
             image = newb;
         }
 
@@ -65,6 +67,8 @@ namespace BrameNia.Fonting
             // A positive offset adds blank columns on the left, a negative one drops columns.
             // Columns beyond newWidth are lost.
             g.DrawImage(image, widthOffset, 0);
+            g.Dispose();
+            image.Dispose();
             image = b;
         }
 
@@ -132,7 +136,8 @@ namespace BrameNia.Fonting
                     while (bitval != 0)
                     {
                         // do bit
-                        if (image.GetPixel(x, y).ToArgb() == charColor.ToArgb()) newb |= bitval;
+                        // Set as the indexer reads it: any pixel that is not fully transparent.
+                        if (image.GetPixel(x, y).A != 0) newb |= bitval;
                         // At the last column the loop stops, so the padding bits of the final byte
                         // stay 0.
                         if (x == image.Width - 1) break;

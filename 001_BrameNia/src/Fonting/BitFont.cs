@@ -72,6 +72,7 @@ namespace BrameNia.Fonting
             {
                 bc.HeightClip(top, bottom);
             }
+            unavailableChar = BrameNia.Fonting.BitChar.Unavailable(height);
         }
 
         public int Height
@@ -223,7 +224,8 @@ namespace BrameNia.Fonting
                 return null;
             }
             Bitmap b = new Bitmap(this.PixelWidthForString(str), this.Height);
-            this.DrawString(str, 0, 0, Graphics.FromImage(b));
+            using (Graphics g = Graphics.FromImage(b))
+                this.DrawString(str, 0, 0, g);
             return b;
         }
 
@@ -274,7 +276,10 @@ namespace BrameNia.Fonting
         private void SaveLpfbUnsafe(Stream s)
         {
             // Device format header: char count, one reserved zero byte, then font height, each a
-            // single byte, so a font holds at most 255 characters.
+            // single byte, so a font holds at most 255 characters; one with all 256 is refused
+            // rather than written with a count of 0.
+            if (this.CharCount > byte.MaxValue)
+                throw new Exception(L._("A font holds at most {0} characters", byte.MaxValue));
             s.WriteByte((byte)this.CharCount);
             s.WriteByte((byte)0);	// Additonal space (for possible future use) currently fills unused slot
             s.WriteByte((byte)this.Height);
@@ -364,7 +369,7 @@ namespace BrameNia.Fonting
             BitFont fnt = null;
             try
             {
-                s = new FileStream(path, FileMode.Open);
+                s = new FileStream(path, FileMode.Open, FileAccess.Read);
                 bool badCode = true;
                 // Looks for an "ES" marker in the first 16 bytes and then skips 3 more bytes; if
                 // none is found, the stream is rewound and read as a bare font.
@@ -527,7 +532,7 @@ namespace BrameNia.Fonting
             Stream s = null;
             try
             {
-                s = new BufferedStream(new FileStream(fileName, FileMode.Open));
+                s = new BufferedStream(new FileStream(fileName, FileMode.Open, FileAccess.Read));
                 // The code page is stored big-endian in the first two bytes, so bytes 0x04 0xE3
                 // give 1251.
                 int cpCode = s.ReadByte();

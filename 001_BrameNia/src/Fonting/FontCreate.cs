@@ -38,8 +38,9 @@ namespace BrameNia.Fonting
 
       private BitFont FromFont(Font font)
       {
-         //create a completely white bitmap
-         Bitmap sample = new Bitmap(64, 64);
+         //create a completely white bitmap, large enough for the band and width of a big font
+         int side = Math.Max(64, 2 * font.Height + 32);
+         Bitmap sample = new Bitmap(side, side);
          Graphics bmG = Graphics.FromImage(sample);
          bmG.FillRectangle(Brushes.White, 0, 0, sample.Width, sample.Height);
 
@@ -55,8 +56,8 @@ namespace BrameNia.Fonting
          refRect.Y -= diffHeight / 2;
          refRect.Y -= 6; //add a little space on top
          if (refRect.Y < 0) refRect.Y = 0;
-         // The extra 12 rows keep the height a multiple of 8, which the byte cast on the next line
-         // needs to stay within 255.
+         // The extra 12 rows are room for descenders; glyphs take any height (the stock fonts are
+         // 12 and 20 high), and the byte cast on the next line needs it within 255.
          refRect.Height = reqHeight + 12; //some room to fit descenders and accented letters
 
          BitFont ret = new BitFont((byte)refRect.Height, enc);
@@ -71,9 +72,11 @@ namespace BrameNia.Fonting
             bmG.FillRectangle(Brushes.White, 0, 0, sample.Width, sample.Height);
             bmG.DrawString(ch + "", font, Brushes.Black, 0, 0);
 
-            BitChar bc = FigureOutChar(sample, ch);
+            BitChar bc = FigureOutChar(sample, (byte)i);
             ret.Add(bc);
          }
+         bmG.Dispose();
+         sample.Dispose();
          return ret;
       }
 
@@ -81,7 +84,7 @@ namespace BrameNia.Fonting
       /// Shares the vertical band of the reference rectangle and centres the width, rounded up to a
       /// multiple of 8, on the character's own drawn pixels.
       /// </summary>
-      private BitChar FigureOutChar(Bitmap b, char ch)
+      private BitChar FigureOutChar(Bitmap b, byte actual)
       {
          Rectangle r = this.FindRectForBlack(b);
          r.Y = refRect.Y;
@@ -93,8 +96,6 @@ namespace BrameNia.Fonting
          r.X -= diffWidth / 2;
          if (r.X < 0) r.X = 0;
          r.Width = reqWidth;
-
-         byte actual = enc.GetBytes(new char[] { ch })[0];
 
          BitChar bc = new BitChar((byte)r.Width, (byte)r.Height, actual);
          // The top-left pixel is taken as the background colour, the same rule FindRectForBlack

@@ -16,7 +16,7 @@ namespace BrameNia.Fonting
          FileInfo fi = new FileInfo(LPSettings.Inst.FontsCacheFolder + "\\" + fontName + "." + LPN.FontFileExtBin);
          if (fi.Exists)
          {
-            BufferedStream bffs = new BufferedStream(fi.Open(FileMode.Open));
+            BufferedStream bffs = new BufferedStream(fi.OpenRead());
             byte[] ret = new byte[fi.Length];
             bffs.Read(ret, 0, ret.Length);
             bffs.Close();

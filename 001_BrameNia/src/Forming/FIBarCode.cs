@@ -225,6 +225,7 @@ namespace BrameNia.Forming
             if (recreate)
             {
                 recreate = false;
+                if (barCodeImage != null) barCodeImage.Dispose();
                 barCodeImage = GenerateBarCodeImage(form);
 
                 OneStatics.RotateImage(RotateDegrees, barCodeImage);

@@ -207,6 +207,7 @@ namespace BrameNia.Forming {
                     
                 if (text.Length > 0) {
                     bf.Encoding = form.TextEncoding;
+                    if (textImg != null) textImg.Dispose();
                     textImg = bf.StringImage(text);
                     OneStatics.RotateImage(RotateDegrees, textImg);
                     

@@ -26,7 +26,7 @@ namespace BrameNia.Forming{
 				int n;
 				try {
 					n = int.Parse(value);	// it will trow if not number
-				} catch (FormatException){
+				} catch (Exception e) when (e is FormatException || e is OverflowException){
 					throw new ArgumentException(L._("Non number value given to Counter Variable '{0}'", Prompt));
 				}
 				// Length counts the minus sign, so with maxLen 3 "-12" is accepted but "-123" is

@@ -182,7 +182,10 @@ namespace BrameNia.Forming
                 {
                     img = LabelPrinter.Inst.Graphs.Get(graphicName);
                 }
-                catch {}
+                catch (Exception ex)
+                {
+                    Shell.DownloadFailedMsg(ex.Message);
+                }
                 if (img == null)
                 {
                     GraphicNames.Remove(graphicName);

@@ -83,9 +83,8 @@ namespace BrameNia.Forming
 					throw new Exception(L._("Error parsing R command arguments"));
 				}
 				
-				// Only 0,0 is accepted, but the sum test also lets opposite offsets such as 5,-5
-				// through.
-				if (form.OffsetPoint.X + form.OffsetPoint.Y != 0)
+				// Only 0,0 is accepted; opposite offsets such as 5,-5 are refused too.
+				if (form.OffsetPoint.X != 0 || form.OffsetPoint.Y != 0)
 				{
 					throw new Exception(L._("Command R is not supported and arguments are diffrent than 0,0"));
 				}

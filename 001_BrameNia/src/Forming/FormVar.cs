@@ -126,14 +126,17 @@ namespace BrameNia.Forming{
 
 			while (i < modifs.Length) {
 				if (ModsFirstChars.Contains(modifs[i])) { 
-					if (lastFC == -1) 
+					if (lastFC == -1) {
 						lastFC = i;		// first first char 'this is a "new starter"'
+						// The chars of '>' and '<' (one) and of 'X' (two) may be any char, a first
+						// char too, so they are stepped over: "X#?" stays one modifier.
+						i = Math.Min(i + (modifs[i] == 'X' ? 2 : modifs[i] == '>' || modifs[i] == '<' ? 1 : 0), modifs.Length - 1);
+					}
 					else {
 						mods.Add(modifs.Substring(lastFC, i-lastFC));
 						lastFC = -1;
 						// The char that closed the previous modifier is read again so it opens the
-						// next one; a parameter can never itself be a first char, so "X#?" only
-						// splits because the loop restarts at '#'.
+						// next one.
 						i--;			// repeat 'new starter'
 					}
 				}
@@ -162,11 +165,15 @@ namespace BrameNia.Forming{
 							isNum = true;
 						} catch (FormatException){
 							isNum = false;
+						} catch (OverflowException){
+							isNum = true;	// digits past the int range are a number too
 						}
 
 						if (isNum){
-							// An all-zero string such as "000" becomes empty here.
+							// An all-zero string such as "000" keeps one zero.
 							str = str.TrimStart('0');
+							if (str.Length == 0)
+								str = "0";
 						} else {
 							// Only strings that are empty or start with '.' get a leading zero, so
 							// ".5" becomes "0.5"; other non-integers pass unchanged.

@@ -124,6 +124,7 @@ namespace BrameNia.GUI {
             newFI = SelectedItem = null;
             dragReady = dragBegun = false;
             ZoomPercent = 100;
+            labZoom.Text = ZoomPercent + "%";
             this.Invalidate(true);
             // Mono's Invalidate(true) reaches only the direct children, not the drawing panel
             // or the items list.
@@ -695,6 +696,7 @@ namespace BrameNia.GUI {
             if(SelectedItem != null) {
                 SelectedItem.DrawSelectBorder(dbpFormDrawGraphics);
             }
+            dbpFormDrawGraphics.Dispose();
             
             int width  = (int)(bufImg.Width * _zoomMult);
             int height = (int)(bufImg.Height * _zoomMult);
@@ -763,9 +765,11 @@ namespace BrameNia.GUI {
         /// move is recorded only when a drag changed the location.
         /// </summary>
         private void dbpFormDraw_MouseUp(object sender, MouseEventArgs e) {
+            // MouseDown subscribed on every press, with or without a drag after it.
+            if(SelectedItem != null)
+                SelectedItem.LocationChange -= SelectedItem_LocationChange;
             if(newFI == null) {
                 if(dragBegun) {
-                    SelectedItem.LocationChange -= SelectedItem_LocationChange;
                     if(modifiedDuringDrag)
                         NoteChange(L._("Move {0} item", SelectedItem.Name));
                 }

@@ -240,8 +240,7 @@ namespace BrameNia.GUI
                 l.Add(SetsColName);
                 l.Add(SameColName);
 
-                DataTableColumnsSelectDialog dtd = new DataTableColumnsSelectDialog(l.ToArray(), table);
-
+                using (DataTableColumnsSelectDialog dtd = new DataTableColumnsSelectDialog(l.ToArray(), table))
                 if (dtd.ShowDialog() == DialogResult.OK)
                 {
                     // Clearing first keeps the hand-built prompt and count columns from staying
@@ -284,7 +283,8 @@ namespace BrameNia.GUI
                     if (c.Name != SetsColName && c.Name != SameColName)
                     {
                         varPrompt = c.HeaderText;
-                        varValue = row.Cells[c.Name].Value.ToString();
+                        // An empty cell is the empty text, as a loaded table's empty cell is.
+                        varValue = Convert.ToString(row.Cells[c.Name].Value);
 
                         v = form.GetVarByPrompt(varPrompt);
                         try

@@ -71,7 +71,7 @@ namespace BrameNia.Scaleing
             "4800",
             "9600",
             "19200",
-            "56700",
+            "57600",
             "115200"});
       this.cbBaud.Location = new System.Drawing.Point(73, 42);
       this.cbBaud.Name = "cbBaud";

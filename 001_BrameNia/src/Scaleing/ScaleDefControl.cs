@@ -216,8 +216,9 @@ namespace BrameNia.Scaleing
           rbOutput.Checked = true;
         }
         gbLineEdit.Enabled = true;
-        // A newly selected line starts with the insert point at its start.
+        // A newly selected line starts with the insert point at its start and no field selected.
         lastCaretIndex = 0;
+        stIx = endIx = -1; gbData.Enabled = false; butAddData.Enabled = true;
       }
       catch { 
         gbLineEdit.Enabled = false; 
@@ -329,20 +330,22 @@ namespace BrameNia.Scaleing
     //=================================================
     public override void SaveOnPrinter()
     {
-      AskNameDialog nameDlg = AskNameDialog.ForScale(nameOnPrinter);
+      using (AskNameDialog nameDlg = AskNameDialog.ForScale(nameOnPrinter))
       if (nameDlg.ShowDialog() == DialogResult.OK)
       {
         try
         {
-          // An existing form with the same name is deleted only after the user confirms overriding
-          // it.
+          // The definition is built first, so a bad version or baud leaves the printer's form as
+          // it is. An existing form with the same name is deleted only after the user confirms
+          // overriding it.
+          ScaleDef scDef = GetScaleDefUnsafe();
           if (LabelPrinter.Inst.Scales.GetNames().Contains(nameDlg.GivenName))
             if (MessageBox.Show(L._("Scale form '{0}' already exists on printer. Override", nameDlg.GivenName), L._("Override scale form"), MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
               return;
             else 
               LabelPrinter.Inst.Scales.Delete(nameDlg.GivenName);
 
-          LabelPrinter.Inst.Scales.Store(nameDlg.GivenName, GetScaleDefUnsafe() );
+          LabelPrinter.Inst.Scales.Store(nameDlg.GivenName, scDef);
           // The name is remembered only after the store succeeds. Any failure is shown and leaves
           // it unchanged.
           nameOnPrinter = nameDlg.GivenName;

@@ -89,6 +89,8 @@ namespace BrameNia.Utils
             Graphics g = Graphics.FromImage(img);
             g.DrawImage(rarrImg, 0, 0, new Rectangle(min_x, min_y, img.Width, img.Height), GraphicsUnit.Pixel);
             g.Flush();
+            g.Dispose();
+            rarrImg.Dispose();
 
             return img;
 

@@ -110,14 +110,15 @@ namespace BrameNia.Utils
             return Encoding.ASCII.GetChars(new[] { b })[0];
         }
 
+        // One byte for each char and one char for each byte.
         public override int GetMaxByteCount(int charCount)
         {
-            return 1 * 1024;
+            return charCount;
         }
 
         public override int GetMaxCharCount(int byteCount)
         {
-            return 1 * 1024;
+            return byteCount;
         }
     }
 

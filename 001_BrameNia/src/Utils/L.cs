@@ -24,12 +24,12 @@ namespace BrameNia.Utils {
         public static void InitLocalize() {
             //Calculate directory where all translations are
             LocEng = new PolikeLocalize(Application.StartupPath+"\\langs\\");
-            // "Default" never installs a translator. TranslateCall stays at whatever was set
-            // before.
+            // "Default" installs no translator, so texts go back to the originals.
+            TranslateCall = NoLocalize;
             string lang = LPSettings.Inst.Lang;
             if (lang != "Default") {
                 // The language must both be listed as a .po file and load without error. Otherwise
-                // a message box is shown and the current translator is kept.
+                // a message box is shown and the original texts are used.
                 if (LocEng.AvailableLanguages().Contains(lang) && LocEng.ActivateLanguage(lang))
                     TranslateCall = LocEng.Translate;
                 else
@@ -119,7 +119,7 @@ namespace BrameNia.Utils {
         /// </summary>
         /// <param name="c">Window or formelement whose text to translate</param>
         public static void LocalizeControlTexts(Control c) {
-            // Children are translated before menu items, but every text goes through _ exactly
+            // Children are translated before menu items, and every text goes through _ exactly
             // once per call. Calling this twice on the same form translates already translated
             // text.
             c.Text = L._(c.Text);
@@ -132,21 +132,19 @@ namespace BrameNia.Utils {
                 LocalizeControlTexts(c.ContextMenuStrip);
 
             if (c is ContextMenuStrip) {
-                // The foreach casts each item to ToolStripMenuItem, so a separator or other item
-                // type in these strips throws InvalidCastException. ToolStrip below uses
-                // ToolStripItem.
-                foreach (ToolStripMenuItem ts in (c as ContextMenuStrip).Items) {
+                // Separators and other item types are ToolStripItems too.
+                foreach (ToolStripItem ts in (c as ContextMenuStrip).Items) {
                     LocalizeToolStripMenuItem(ts);
                 }
             }
-            if (c is MenuStrip) {
-                foreach (ToolStripMenuItem ts in (c as MenuStrip).Items) {
+            else if (c is MenuStrip) {
+                foreach (ToolStripItem ts in (c as MenuStrip).Items) {
                     LocalizeToolStripMenuItem(ts);
                 }
             }
-            // MenuStrip derives from ToolStrip, so its items also pass through this branch a
-            // second time and are translated twice.
-            if (c is ToolStrip) {
+            // MenuStrip and ContextMenuStrip derive from ToolStrip; their items were translated
+            // above and are not translated a second time.
+            else if (c is ToolStrip) {
                 foreach (ToolStripItem ts in (c as ToolStrip).Items) {
                     LocalizeToolStripMenuItem(ts);
                 }
@@ -213,7 +211,7 @@ namespace BrameNia.Utils {
         private bool LoadFromFile(string fileName) {
             System.IO.StreamReader fileIO = null;
             try {
-                fileIO = new System.IO.StreamReader(new System.IO.BufferedStream(new System.IO.FileStream(fileName, System.IO.FileMode.Open)));
+                fileIO = new System.IO.StreamReader(new System.IO.BufferedStream(new System.IO.FileStream(fileName, System.IO.FileMode.Open, System.IO.FileAccess.Read)));
                 msgs = new System.Collections.Generic.Dictionary<string, string>();
                 string id = null, str = null;
                 while (!fileIO.EndOfStream) {
@@ -232,8 +230,10 @@ namespace BrameNia.Utils {
                         str = l.Substring(6).Trim(new char[] { ' ', '\"' });
                         if (id != null && str != null) {
                             // A repeated msgid makes Add throw. The catch then reports the whole
-                            // file as not loadable.
-                            msgs.Add(id, str);
+                            // file as not loadable. The empty msgid of the header and of entries
+                            // continued over several lines is no text to translate.
+                            if (id.Length != 0)
+                                msgs.Add(id, str);
                             id = str = null;
                             continue;
                         }
@@ -254,9 +254,9 @@ namespace BrameNia.Utils {
         /// <param name="s"></param>
         /// <returns></returns>
         public string Translate(string s) {
-            // An id with no translation, and a found empty msgstr, both return as stored. An empty
-            // msgstr therefore gives an empty text, not the original.
-            if (msgs.ContainsKey(s)) {
+            // An id with no translation, and a found empty msgstr (not yet translated), both give
+            // the original text.
+            if (msgs.ContainsKey(s) && msgs[s].Length != 0) {
                 return msgs[s];
             }
             else

@@ -35,10 +35,10 @@ namespace BrameNia.Utils
 
         public static string CalcMD5(byte[] barr)
         {
-            var md5 = MD5.Create();
-            
+            byte[] hash;
             // Compute the hash of the bytes.
-            byte[] hash = md5.ComputeHash(barr);
+            using (var md5 = MD5.Create())
+                hash = md5.ComputeHash(barr);
 
             // convert to string
             StringBuilder sb = new StringBuilder();
@@ -160,6 +160,9 @@ namespace BrameNia.Utils
                 }
                 else
                     buffer.Add(b);
+            // A last line with no CR or LF after it is a line too.
+            if (buffer.Count != 0)
+                ret.Add(buffer.ToArray());
                     
             return ret;    
         }

@@ -34,7 +34,7 @@ namespace BrameNia.Utils
          try
          {
             XmlSerializer xs = new XmlSerializer(t);
-            str = new BufferedStream(new FileStream(xmlFile, FileMode.Open));
+            str = new BufferedStream(new FileStream(xmlFile, FileMode.Open, FileAccess.Read));
             ret = xs.Deserialize(str);
          }
          finally

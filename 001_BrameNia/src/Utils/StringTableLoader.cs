@@ -14,7 +14,7 @@ namespace BrameNia.Utils
         /// </summary>
         public static DataTable FromFile(string fn)
         {
-            StreamReader sr = new StreamReader(new BufferedStream(new FileStream(fn, FileMode.Open)));
+            StreamReader sr = new StreamReader(new BufferedStream(new FileStream(fn, FileMode.Open, FileAccess.Read)));
 
             List<string[]> rows = new List<string[]>();
             
