@@ -52,12 +52,32 @@ namespace BrameNia.Tests
          FontCreate fc = new FontCreate();
          BindingFlags nonPublic = BindingFlags.NonPublic | BindingFlags.Instance;
          typeof(FontCreate).GetField("enc", nonPublic).SetValue(fc, Encoding.GetEncoding(1250));
-         BitFont f = (BitFont)typeof(FontCreate).GetMethod("FromFont", nonPublic).Invoke(fc, new object[] { new Font("DejaVu Sans", 12) });
+         MethodInfo fromFont = typeof(FontCreate).GetMethod("FromFont", nonPublic);
+         BitFont f = (BitFont)fromFont.Invoke(fc, new object[] { new Font("DejaVu Sans", 12) });
          string path = Temp("new.lpfb");
          f.SaveUnsafe(path);
          BitFont back = BitFont.LoadByExtentionUnsafe(path);
          Assert.Equal(f.CharCount, back.CharCount);
          Assert.Equal(f.GetLPBytes(), back.GetLPBytes());
+         // A big size draws past a 64-pixel sample.
+         Assert.Equal(255, ((BitFont)fromFont.Invoke(fc, new object[] { new Font("DejaVu Sans", 48) })).CharCount);
+      }
+
+      [Fact]
+      public void FontWithAll256GlyphsIsRefusedOnSave()
+      {
+         BitFont f = new BitFont(1, Encoding.GetEncoding(28591));
+         for (int i = 0; i < 256; i++) f.Add(new BitChar(8, 1, (byte)i));
+         Assert.ThrowsAny<Exception>(() => f.SaveUnsafe(Temp("all.lpfb")));
+         Assert.Null(f.GetLPBytes());
+      }
+
+      [Fact]
+      public void Cp856DecodesPastItsFirstKilobyte()
+      {
+         Encoding cp856 = BrameNia.Utils.OneStatics.GetEncoding(856);
+         string text = new string('Д', 3000);
+         Assert.Equal(text, new StreamReader(new MemoryStream(cp856.GetBytes(text)), cp856, false, 4096).ReadToEnd());
       }
 
       [Fact]

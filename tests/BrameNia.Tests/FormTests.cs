@@ -62,6 +62,8 @@ namespace BrameNia.Tests
          Assert.Equal(850, f.CodePage);
          Assert.Equal(850, f.TextEncoding.CodePage);
          Assert.Contains("q400", Text(new FormDef()));
+         // A file whose last line has no line end keeps that line.
+         Assert.Single(FormParser.ParseBytes(Encoding.ASCII.GetBytes("q100\nX10,10,3,50,40"), Caps()).Items);
       }
 
       [Fact]
@@ -136,6 +138,11 @@ namespace BrameNia.Tests
          Assert.Equal("N:***ab 42000", p.Parse("\"N:\"V00\" \"C0"));
          Assert.Equal("ab 42 X *a", p.Parse("V00>*\" \"C0<0\" \"V9\" \"V0M2.2"));
          Assert.Equal(2, p.UsedVars.Length);
+         // 'X' takes any two chars, a modifier's first char too.
+         Assert.Equal("RRRab", p.Parse("V00X*R"));
+         FormDef big = Parse("V0,12,N,\"Big\"");
+         big.GetVarByName("V0").Value = "012345678901";
+         Assert.Equal("12345678901", new LPTextParser(big).Parse("V00#"));
       }
 
       [Fact]

@@ -70,6 +70,11 @@ namespace BrameNia.Tests
          lp.DirectSend(new MemoryStream(Encoding.ASCII.GetBytes("\r\nFS\"D1\"\nN\nFE\n")));
          lp.UpdateAll();
          Assert.Equal(new[] { "D1" }, lp.Forms.GetNames());
+         // A stream that fails while the transfer runs fails the transfer.
+         string fn = Path.GetTempFileName();
+         File.WriteAllBytes(fn, new byte[10]);
+         using (var writeOnly = new FileStream(fn, FileMode.Open, FileAccess.Write))
+            Assert.Throws<NotSupportedException>(() => lp.DirectSend(writeOnly));
       }
    }
 }
