@@ -24,13 +24,13 @@ namespace BrameNia.Fonting
         private BitChar(byte cc, Bitmap image)
         {
             charCodeID = cc;
-            // The bitmap is taken as given; Clone hands in a copy, so later pixel edits on one do
-            // not reach the other.
-            this.image = image;
+            // The bitmap is cloned here, so Clone yields an independent copy and later pixel edits
+            // on one do not reach the other.
+            this.image = (Bitmap)image.Clone();
         }
         public BitChar Clone()
         {
-            return new BitChar(charCodeID, (Bitmap)image.Clone());
+            return new BitChar(charCodeID, image);
         }
         public static BitChar Unavailable(int wh)
         {
