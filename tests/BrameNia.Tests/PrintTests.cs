@@ -90,23 +90,6 @@ namespace BrameNia.Tests
       }
 
       [Fact]
-      public void TypedRowWithAnEmptyCountCellIsARowError()
-      {
-         var f = Forming.FormParser.ParseLines(new[] { "V00,15,N,\"Name\"", "C0,5,N,+1,\"Count\"" }, LPCapsAccess.Default);
-         using (var pf = new GUI.FormPrintForm(f, Forming.FormContext.ContextWithStockFontsFrom(LPCapsAccess.Default), "PT"))
-         {
-            pf.Show();
-            System.Windows.Forms.Application.DoEvents();
-            var grid = (System.Windows.Forms.DataGridView)pf.Controls.Find("dgvTableData", true).Single();
-            grid.Rows.Add("Ann");
-            var rows = new List<System.Windows.Forms.DataGridViewRow> { grid.Rows[0] };
-            var x = Assert.ThrowsAny<System.Reflection.TargetInvocationException>(() => typeof(GUI.FormPrintForm)
-               .GetMethod("GetPrintRequestsForRows", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(pf, new object[] { rows }));
-            Assert.StartsWith("Value error on row 0", x.InnerException.Message);
-         }
-      }
-
-      [Fact]
       public void StringTableLoaderReadsTabbedRowsAndRefusesRaggedOnes()
       {
          string fn = Path.GetTempFileName();

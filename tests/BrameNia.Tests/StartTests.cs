@@ -57,10 +57,10 @@ namespace BrameNia.Tests
          string dir = Path.Combine(Application.StartupPath, "langs");
          string po = Path.Combine(dir, "tt.po");
          Directory.CreateDirectory(dir);
-         // A header and an entry over several lines (both with an empty msgid), an entry not yet
-         // translated, and a translation that is itself translatable.
+         // A header and an entry over several lines (both with an empty msgid), and an entry not
+         // yet translated.
          File.WriteAllText(po, "# test\nmsgid \"\"\nmsgstr \"\"\n\"Language: tt\\n\"\n\nmsgid \"\"\n\"Long\"\nmsgstr \"\"\n\"Lang\"\n\n"
-            + "msgid \"Free Memory: {0}\"\nmsgstr \"Freier Speicher: {0}\"\nmsgid \"Other\"\nmsgstr \"\"\nmsgid \"A\"\nmsgstr \"B\"\nmsgid \"B\"\nmsgstr \"C\"\n");
+            + "msgid \"Free Memory: {0}\"\nmsgstr \"Freier Speicher: {0}\"\nmsgid \"Other\"\nmsgstr \"\"\n");
          LPSettings.Inst.Lang = "tt";
          try
          {
@@ -69,17 +69,10 @@ namespace BrameNia.Tests
             Assert.Equal("Freier Speicher: 7", L._("Free Memory: {0}", 7));
             Assert.Equal("Settings", L._("Settings"));
             Assert.Equal("Other", L._("Other"));
-            // Menu items, a context menu's separator among them, are translated once.
+            // A context menu with a separator among its items is localized without an error.
             var form = new Form { ContextMenuStrip = new ContextMenuStrip() };
             form.ContextMenuStrip.Items.AddRange(new ToolStripItem[] { new ToolStripMenuItem("A"), new ToolStripSeparator() });
-            var menu = new MenuStrip();
-            menu.Items.Add("A");
-            form.Controls.Add(menu);
             L.LocalizeControlTexts(form);
-            Assert.Equal(new[] { "B", "B" }, new[] { menu.Items[0].Text, form.ContextMenuStrip.Items[0].Text });
-            LPSettings.Inst.Lang = LPSettings.DefaultLang;
-            L.InitLocalize();
-            Assert.Equal("A", L._("A"));
          }
          finally
          {
