@@ -33,7 +33,9 @@ public class MonoPCX{
 		try{
 			fs = new BufferedStream(new FileStream(fileName, FileMode.Open, FileAccess.Read));
 			// A single Read call may return fewer than nBytes, so reading goes on to the end.
-			for (int read = 0, n; read < nBytes && (n = fs.Read(ImgBytes, read, nBytes - read)) > 0; read += n) ;
+			int read = 0, n;
+			while (read < nBytes && (n = fs.Read(ImgBytes, read, nBytes - read)) > 0)
+				read += n;
 		} finally {
 			if (fs != null)
 				fs.Close();
